@@ -43,8 +43,8 @@ namespace IXVEVO.SCCM.PluginConnector
         }
 
         /// <summary>
-        /// async void because it is an event handler; exceptions from initialization are not caught
-        /// here.
+        /// async void because it is an event handler, so exceptions from initialization are caught
+        /// here: the dialog still closes and IsLoggedin stays false, which leads to the login dialog.
         /// </summary>
         private async void OnLoaded(object sender, RoutedEventArgs e)
         {
@@ -56,7 +56,14 @@ namespace IXVEVO.SCCM.PluginConnector
 
 
 
-            await vm.InitializeHPSMManager();
+            try
+            {
+                await vm.InitializeHPSMManager();
+            }
+            catch (Exception)
+            {
+                // IsLoggedin was reset before the check, so the caller falls back to the login dialog.
+            }
 
             if (vm.IsClosedWindow)
             {
