@@ -1,12 +1,10 @@
 using System;
 using System.Threading.Tasks;
-using IXVEVO.SCCM.PluginConnector;
 using System.Windows;
 using IXVEVO.SCCM.Asset;
 using IXVEVO.SCCM.HPSMInterface;
 using IXVEVO.SCCM.TaskManagement.ViewModel;
 using IXVEVO.SCCM.TaskManagement;
-using System.Resources;
 using IXVEVO.SCCM.Report;
 using IXVEVO.SCCM.DeviceGroup;
 using IXVEVO.SCCM.PolicyManagement;

@@ -1,6 +1,3 @@
-using IXVEVO.SCCM.Asset;
-using IXVEVO.SCCM.Asset.Control;
-using IXVEVO.SCCM.HPSMInterface;
 using System;
 using System.Windows;
 

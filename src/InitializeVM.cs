@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using IXVEVO.SCCM.Asset.ViewModel;
 using IXVEVO.SCCM.HPSMInterface;
-using IXVEVO.SCCM.Asset;
 
 namespace IXVEVO.SCCM.PluginConnector
 {
