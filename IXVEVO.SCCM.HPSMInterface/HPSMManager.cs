@@ -67,7 +67,8 @@ namespace IXVEVO.SCCM.HPSMInterface
                 }
             }
             catch (Exception e) when (e is HttpRequestException || e is TaskCanceledException
-                                      || e is UriFormatException || e is ArgumentException)
+                                      || e is UriFormatException || e is ArgumentException
+                                      || e is InvalidOperationException)
             {
                 return false;
             }

@@ -54,6 +54,7 @@ namespace IXVEVO.SCCM.Tests
             Assert.False(await HPSMManager.Instance.isAuthenticated(url));
             Assert.False(await HPSMManager.Instance.isAuthenticated("no server"));
             Assert.False(await HPSMManager.Instance.isAuthenticated("server:8080"));
+            Assert.False(await HPSMManager.Instance.isAuthenticated(""));
         }
 
         /// <summary>
